@@ -1,0 +1,6 @@
+namespace FLManagerCore
+{
+    public class Class1
+    {
+    }
+}
