@@ -49,7 +49,6 @@ namespace NASA.CONSOFT.CoreFoundation.Common.DataLayer
         public static int InsertinBook(string BookName, List<CLS_FieldValues> lstEncabezado, List<CLS_FieldValues> lstDetalle, string ConnectionString)
         {
             string sTableHeader = new CLS_MAESTRA { ConnectionString = ConnectionString }.GetHeaderTableName(BookName);
-            if (string.IsNullOrEmpty(sTableHeader)) throw new Exception(string.Format("No se encontró la tabla de encabezado del book [{0}].", BookName));
 
             string sQuery = string.Format("insert into {0} (num_doc{1}) select coalesce(max(num_doc), 0) + 1{2} from {0} returning num_doc",
                 sTableHeader,
