@@ -64,7 +64,6 @@ namespace NASA.CONSOFT.CoreFoundation.Common.DataLayer
         /// </summary>
         static object GetValue(CLS_FieldValues Campo)
         {
-            if (Campo.Value == null) return DBNull.Value;
             switch (Campo.Type)
             {
                 case ModEnums.FieldType.eBK_DATE: return DateTime.Parse(Campo.Value);
