@@ -110,10 +110,10 @@ namespace FLManagerCore.DataLayer
             if (clsNOtaInfoTemporal.Total != pNotaInfo.Total) sbwhere.Append(string.Format("and {0} = {1} ", CLS_NotaDeRemisionInfo.FieldName.Total, pNotaInfo.Total));
            
             //Crear la ejecución
-            StringBuilder sbRqUERY = new StringBuilder(string.Format("select * from {0} where {1}", sTableHeader, sbwhere.ToString()));
+            StringBuilder sbQuery = new StringBuilder(string.Format("select * from {0} where {1}", sTableHeader, sbwhere.ToString()));
 
             // ejecuta
-            DataTable dtResult = SqlHelper.ExecuteDatatable(sbRqUERY.ToString(), this.ConnectionString);
+            DataTable dtResult = SqlHelper.ExecuteDatatable(sbQuery.ToString(), this.ConnectionString);
             if (dtResult != null && dtResult.Rows.Count > 0)
             {
                 foreach (DataRow dr in dtResult.Rows)
