@@ -91,23 +91,23 @@ namespace FLManagerCore.DataLayer
 
 
             // Obtiene un objeto vacio para validar los filtros
-            CLS_NotaDeRemisionInfo clsNOtaInfoTemporal = new CLS_NotaDeRemisionInfo();
+            CLS_NotaDeRemisionInfo clsNotaInfoTemporal = new CLS_NotaDeRemisionInfo();
 
             // Crea los filtros
             StringBuilder sbwhere = new StringBuilder();
             sbwhere.Append("num_doc > 0 ");
 
             // Id
-            if (clsNOtaInfoTemporal.Id != pNotaInfo.Id) sbwhere.Append(string.Format("and {0} = {1} ", CLS_NotaDeRemisionInfo.FieldName.Id, pNotaInfo.Id));
+            if (clsNotaInfoTemporal.Id != pNotaInfo.Id) sbwhere.Append(string.Format("and {0} = {1} ", CLS_NotaDeRemisionInfo.FieldName.Id, pNotaInfo.Id));
 
             // IdAlumno
-            if (clsNOtaInfoTemporal.IdAlumno != pNotaInfo.IdAlumno) sbwhere.Append(string.Format("and {0} = {1} ", CLS_NotaDeRemisionInfo.FieldName.IdAlumno, pNotaInfo.IdAlumno));
+            if (clsNotaInfoTemporal.IdAlumno != pNotaInfo.IdAlumno) sbwhere.Append(string.Format("and {0} = {1} ", CLS_NotaDeRemisionInfo.FieldName.IdAlumno, pNotaInfo.IdAlumno));
 
             // IdSocio
-            if (clsNOtaInfoTemporal.IdSocio != pNotaInfo.IdSocio) sbwhere.Append(string.Format("and {0} = {1} ", CLS_NotaDeRemisionInfo.FieldName.IdSocio, pNotaInfo.IdSocio));
+            if (clsNotaInfoTemporal.IdSocio != pNotaInfo.IdSocio) sbwhere.Append(string.Format("and {0} = {1} ", CLS_NotaDeRemisionInfo.FieldName.IdSocio, pNotaInfo.IdSocio));
 
             // Total
-            if (clsNOtaInfoTemporal.Total != pNotaInfo.Total) sbwhere.Append(string.Format("and {0} = {1} ", CLS_NotaDeRemisionInfo.FieldName.Total, pNotaInfo.Total));
+            if (clsNotaInfoTemporal.Total != pNotaInfo.Total) sbwhere.Append(string.Format("and {0} = {1} ", CLS_NotaDeRemisionInfo.FieldName.Total, pNotaInfo.Total));
            
             //Crear la ejecución
             StringBuilder sbQuery = new StringBuilder(string.Format("select * from {0} where {1}", sTableHeader, sbwhere.ToString()));
